@@ -39,11 +39,10 @@ public class basicMovement: MonoBehaviour
 		float y = Input.GetAxis("Horizontal");
 		float x = Input.GetAxis("Vertical");
 		
-		RaycastHit hit = new RaycastHit();
-		Ray tempRay = new Ray(chariot.transform.position, -Vector3.up);
+		RaycastHit hit;
 
 		// With nothing hit below, grounded keeps its last value.
-		if (Physics.Raycast(tempRay, out hit)) {
+		if (Physics.Raycast(new Ray(chariot.transform.position, -Vector3.up), out hit)) {
 			float height = 1- hit.distance;
 			// Height is 1 minus the ray distance, so grounded fails only when the ground is more
 			// than 2.5 units below.

@@ -12,7 +12,7 @@ public GameObject explosion;
 public bool useEx = true;
 
 public virtual void Start (){
-	rbd = (Rigidbody)gameObject.GetComponent(typeof(Rigidbody));
+	rbd = gameObject.GetComponent<Rigidbody>();
 }
 
 	public virtual void Update (){

@@ -53,8 +53,7 @@ public class GameObject : Object
 		return component;
 	}
 
-	public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-	public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+	public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 	public static GameObject Find(string name) => scene.Find(o => o.name == name);
 	public static GameObject FindGameObjectWithTag(string tag) => scene.Find(o => o.tag == tag);
 

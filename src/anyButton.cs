@@ -12,12 +12,12 @@ public class anyButton: MonoBehaviour
 	public bool highsa;
 	public Text highsaT;
 	
-	private Slider slidaz;
+	private Slider slider;
 
 	public virtual void Start (){
 		
 		if(audioSlide)
-		slidaz = gameObject.GetComponent<Slider>();
+		slider = gameObject.GetComponent<Slider>();
 		
 		// Zero shows before any best time is saved, since GetFloat falls back to 0 when "High" is
 		// missing.
@@ -50,6 +50,6 @@ public class anyButton: MonoBehaviour
 		Application.Quit();
 		
 		if(audioSlide)
-		AudioListener.volume = slidaz.value;
+		AudioListener.volume = slider.value;
 	}
 }

@@ -36,8 +36,8 @@ public class basicMovement: MonoBehaviour
 
 	public virtual void FixedUpdate (){
 		
-		float y = Input.GetAxis("Horizontal");
-		float x = Input.GetAxis("Vertical");
+		float turn = Input.GetAxis("Horizontal");
+		float drive = Input.GetAxis("Vertical");
 		
 		RaycastHit hit;
 
@@ -64,9 +64,9 @@ public class basicMovement: MonoBehaviour
 		if(alive){
 			
 			// Movement is multiplied by -1, so forward input drives along negative forward.
-			chariot.transform.Translate(chariot.transform.forward * x * nowSpeed * Time.deltaTime * (-1));
+			chariot.transform.Translate(chariot.transform.forward * drive * nowSpeed * Time.deltaTime * (-1));
 			if(grounded)
-			chariot.transform.Rotate(Vector3.forward * y * turnSpeed * Time.deltaTime);
+			chariot.transform.Rotate(Vector3.forward * turn * turnSpeed * Time.deltaTime);
 		}
 		else
 		gallop.Stop();

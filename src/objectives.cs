@@ -13,11 +13,11 @@ cooldown -= Time.deltaTime;
 
 }
 
-public virtual void OnTriggerEnter (Collider hitGO){
+public virtual void OnTriggerEnter (Collider other){
 
 // The cooldown blocks repeat counts while the collider stays near the finish trigger.
-if(hitGO.tag == "Finish" && cooldown <= 0){
-hitGO.SendMessage("Add", null, SendMessageOptions.DontRequireReceiver );
+if(other.tag == "Finish" && cooldown <= 0){
+other.SendMessage("Add", null, SendMessageOptions.DontRequireReceiver );
 
 cooldown = fireRate;
 }

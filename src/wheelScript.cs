@@ -22,16 +22,16 @@ public virtual void Start (){
 	public virtual void OnJointBreak (float breakForce){
 		
 		Debug.Log("CRASH! force: " +breakForce);
-		GameObject yolo = GameObject.Find("P1");
+		GameObject player = GameObject.Find("P1");
 		
 		// The broken part's tag picks the loss; other tags send nothing but still drop and
 		// explode.
 		if(gameObject.tag == "horse")
-		yolo.SendMessage("LoseHorse", null, SendMessageOptions.DontRequireReceiver);
+		player.SendMessage("LoseHorse", null, SendMessageOptions.DontRequireReceiver);
 		else if(gameObject.tag == "hand")
-		yolo.SendMessage("LoseHands", null, SendMessageOptions.DontRequireReceiver);
+		player.SendMessage("LoseHands", null, SendMessageOptions.DontRequireReceiver);
 		else if(gameObject.tag == "wheel")
-		yolo.SendMessage("LoseWheel", null, SendMessageOptions.DontRequireReceiver);
+		player.SendMessage("LoseWheel", null, SendMessageOptions.DontRequireReceiver);
 		
 		rbd.useGravity = true;
 		

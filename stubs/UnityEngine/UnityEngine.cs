@@ -87,11 +87,10 @@ public class Transform : Component
 {
 	public Vector3 position;
 	public Quaternion rotation = Quaternion.Identity;
-	public Transform parent;
 	public Vector3 forward => Turn(Vector3.forward);
 	public void Translate(Vector3 translation) => position = position + Turn(translation);
 	public void Rotate(Vector3 eulers) => rotation *= Euler(eulers * (MathF.PI / 180));
-	public void SetParent(Transform p) => parent = p;
+	public void SetParent(Transform p) { }
 
 	public void LookAt(Transform target)
 	{
@@ -115,9 +114,8 @@ public class Collider : Component { public Vector3 size = new(1, 1, 1); }
 
 public class AudioSource : Component
 {
-	public bool isPlaying;
-	public void Play() => isPlaying = true;
-	public void Stop() => isPlaying = false;
+	public void Play() { }
+	public void Stop() { }
 }
 
 public static class AudioListener { public static float volume = 1; }
